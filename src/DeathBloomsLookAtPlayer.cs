@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class DeathBloomsLookAtPlayer : MonoBehaviour
+{
+    public Transform target;
+
+    void Start()
+    {
+        target = GameObject.FindWithTag("Player").transform;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        var rotation = Quaternion.LookRotation(target.position - transform.position);
+        // Clearing x and z keeps the turn around the vertical axis, so the object does not tilt
+        // toward the player.
+        rotation.x = 0f;
+        rotation.z = 0f;
+        // Uses the maximum delta time setting, not this frame's time, so each frame turns by the
+        // same fraction.
+        transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Mathf.Clamp01(3f * Time.maximumDeltaTime));
+    }
+}
