@@ -142,7 +142,9 @@ namespace UnityEngine
     /// <summary>The host's own work between the scripts' messages, and the change log.</summary>
     internal static class Host
     {
-        static Dictionary<GameObject, (bool visible, string text, string animator, int plays)> shown = new Dictionary<GameObject, (bool, string, string, int)>();
+        static Dictionary<GameObject, State> shown = new Dictionary<GameObject, State>();
+
+        record State(GameObject parent, bool visible, string text, string animator, int plays);
 
         internal static void Reset()
         {
@@ -192,25 +194,27 @@ namespace UnityEngine
             shown = now;
         }
 
-        static Dictionary<GameObject, (bool, string, string, int)> Snapshot() => Engine.SceneObjects().ToDictionary(o => o, o =>
+        static Dictionary<GameObject, State> Snapshot() => Engine.SceneObjects().ToDictionary(o => o, o =>
         {
             var renderers = o.components.OfType<MeshRenderer>().ToList();
             bool visible = o.activeInHierarchy && (renderers.Count == 0 || renderers.Any(r => r.enabled));
-            return (visible, o.GetComponent<TMPro.TextMeshPro>()?.text, o.GetComponent<Animator>()?.State, o.components.OfType<AudioSource>().Sum(a => a.plays));
+            return new State(o.transform.parent?.gameObject, visible, o.GetComponent<TMPro.TextMeshPro>()?.text,
+                o.GetComponent<Animator>()?.State ?? "", o.components.OfType<AudioSource>().Sum(a => a.plays));
         });
 
-        static IEnumerable<string> Changes(Dictionary<GameObject, (bool visible, string text, string animator, int plays)> before,
-            Dictionary<GameObject, (bool visible, string text, string animator, int plays)> now)
+        // An object created or destroyed with its parent is told with the parent alone.
+        static IEnumerable<string> Changes(Dictionary<GameObject, State> before, Dictionary<GameObject, State> now)
         {
-            foreach (var gone in before.Where(b => b.Value.visible && !now.ContainsKey(b.Key)))
-                yield return "destroyed " + gone.Key.name;
+            foreach (var (o, old) in before.Where(b => b.Value.visible && !now.ContainsKey(b.Key)))
+                if (old.parent is null || now.ContainsKey(old.parent))
+                    yield return "destroyed " + o.name;
             foreach (var (o, state) in now)
             {
                 if (!before.TryGetValue(o, out var old))
                 {
-                    if (state.visible)
+                    if (state.visible && (state.parent is null || before.ContainsKey(state.parent)))
                         yield return "created " + o.name;
-                    old = (state.visible, null, null, 0);
+                    old = state with { text = null, animator = "", plays = 0 };
                 }
                 if (state.visible != old.visible)
                     yield return (state.visible ? "shown " : "hidden ") + o.name;
