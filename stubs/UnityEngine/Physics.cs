@@ -89,7 +89,8 @@ namespace UnityEngine
                     continue;
                 var next = position;
                 next[axis] += delta;
-                foreach (var solid in solids.Where(s => !Overlaps(position, half, s) && Overlaps(next, half, s)))
+                var target = next;
+                foreach (var solid in solids.Where(s => !Overlaps(position, half, s) && Overlaps(target, half, s)))
                 {
                     float face = solid.transform.position[axis] + (delta > 0 ? -1 : 1) * solid.HalfSize[axis];
                     next[axis] = delta > 0 ? Math.Min(next[axis], face - half[axis]) : Math.Max(next[axis], face + half[axis]);
