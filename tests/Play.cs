@@ -13,7 +13,7 @@ static class Play
     public static readonly string Prefs = Path.Combine(Path.GetTempPath(), "arena-tests", "prefs.txt");
     public static GameObject player;
 
-    /// <summary>A new run of the game; quiet stops the enemy spawner.</summary>
+    /// <summary>A new run of the game; quiet stops the enemy spawners.</summary>
     public static GameObject Arena(bool quiet = true, bool keepPrefs = false, int seed = 1)
     {
         PlayerPrefs.path = Prefs;
@@ -22,8 +22,8 @@ static class Play
         Engine.Reset(seed);
         global::Arena.Register();
         Engine.LoadScene(global::Arena.Name);
-        if (quiet)
-            Find("EnemySpawner").SetActive(false);
+        foreach (var spawner in new[] { "EnemySpawner", "BackUpSpawner", "BossTwoSpawner" })
+            Find(spawner).SetActive(!quiet);
         player = GameObject.FindWithTag("Player");
         Frames(1);
         return player;
@@ -41,11 +41,11 @@ static class Play
     public static GameObject Find(string name) => Engine.FindAll(name).FirstOrDefault();
     public static int Count(string name) => Engine.FindAll(name).Length;
 
-    /// <summary>Plays frames until the condition holds, at most the given number.</summary>
-    public static void Until(Func<bool> condition, int maxFrames = 20000)
+    /// <summary>Plays frames, holding the keys, until the condition holds; at most the given number.</summary>
+    public static void Until(Func<bool> condition, int maxFrames = 20000, params KeyCode[] keys)
     {
         for (int i = 0; i < maxFrames && !condition(); i++)
-            Frames(1);
+            Frames(1, keys);
         Assert.True(condition());
     }
     public static string Text(string name) => Find(name).GetComponent<TextMeshPro>().text;
