@@ -43,6 +43,21 @@ public class BossTests
     }
 
     [Fact]
+    public void BossOnesHitboxCostsAHeart()
+    {
+        Arena();
+        Kills.score = 29;
+        Kill();
+        Until(() => Shown("BackUpArena"));
+        player.transform.position += new Vector3(2, 0, 8);
+        Until(() => Health.health < 3, 300, KeyCode.W);
+        Frames(1);
+        Assert.Equal(2f, Health.health);
+        Assert.Equal(1, Count("HitEffect(Clone)"));
+        Assert.Equal(1, Find("DamageSound").GetComponent<AudioSource>().plays);
+    }
+
+    [Fact]
     public void TheThirtyKillBossStartsOnce()
     {
         Arena();
@@ -77,6 +92,7 @@ public class BossTests
         while (boss.health > 0)
             Hit(() => boss.health);
         Frames(1);
+        Assert.Equal(0, Find("BossTwo").GetComponent<BossTwoAIThink>().health);
         Assert.True(boss.anim.IsSet("Dead"));
         Assert.True(Shown("BossTwoPortal") && Shown("BossTwoTeleporter"));
     }

@@ -21,16 +21,20 @@ public class EnemyTests
         Assert.True(enemy.GetComponent<Animator>().IsSet("Swing"));
     }
 
-    [Fact]
-    public void RangedEnemiesKeepTheirDistanceAndBackOffWhenClose()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void RangedEnemiesKeepTheirDistanceAndBackOffWhenClose(bool boss)
     {
         Arena();
-        var enemy = Enemy(1, 0, 12);
+        var enemy = Enemy(1, 0, 12, boss: boss);
         Seconds(3);
         Assert.InRange(Distance(enemy), 6.9f, 7f);
         enemy.transform.position = player.transform.position + new Vector3(0, 0, 2);
         Seconds(1);
         Assert.InRange(Distance(enemy), 4f, 4.1f);
+        if (boss)
+            Assert.True(enemy.GetComponent<Animator>().IsSet("Swing") && enemy.GetComponent<Animator>().IsSet("Idle"));
     }
 
     [Fact]

@@ -66,6 +66,9 @@ public class FightTests
         Assert.True(Shown("Heart2"));
         Assert.Equal(1, Plays("DamageSound"));
         Assert.Equal(0, Plays("ShieldSound"));
+        Assert.Equal(1, Count("HitEffect(Clone)"));
+        Seconds(2);
+        Assert.Equal(0, Count("HitEffect(Clone)"));
     }
 
     [Fact]

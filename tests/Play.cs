@@ -54,10 +54,11 @@ static class Play
     public static PlayerHealth Health => player.GetComponent<PlayerHealth>();
     public static KillCounter Kills => player.GetComponent<KillCounter>();
 
-    /// <summary>One of the spawner's enemies (0 melee, 1 ranged), placed at an offset from the player and turned by yaw.</summary>
-    public static GameObject Enemy(int index, float x, float z, float yaw = 180)
+    /// <summary>One of the spawner's enemies (0 melee, 1 ranged) or bosses, placed at an offset from the player and turned by yaw.</summary>
+    public static GameObject Enemy(int index, float x, float z, float yaw = 180, bool boss = false)
     {
-        var prefab = Find("EnemySpawner").GetComponent<EnemySpawner>().enemy[index];
+        var spawner = Find("EnemySpawner").GetComponent<EnemySpawner>();
+        var prefab = (boss ? spawner.boss : spawner.enemy)[index];
         return UnityEngine.Object.Instantiate(prefab, player.transform.position + new Vector3(x, 0, z), Quaternion.Euler(0, yaw, 0));
     }
 

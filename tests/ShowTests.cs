@@ -58,8 +58,15 @@ public class ShowTests
         Assert.Equal(1, ShownOf("Track", 3));
         Seconds(15);
         Assert.Equal(1, ShownOf("Dos", 3));
-        Assert.Equal(1, ShownOf("Beam", 3));
-        Seconds(135.1f);
+        var beams = new System.Collections.Generic.HashSet<string>();
+        for (int i = 0; i < 5; i++)
+        {
+            Assert.Equal(1, ShownOf("Beam", 3));
+            beams.Add(Enumerable.Range(1, 3).Select(b => "Beam" + b).Single(Shown));
+            Seconds(20);
+        }
+        Assert.True(beams.Count > 1);
+        Seconds(35.1f);
         Assert.Equal(150f, music.timeLeft, 0);
         Assert.Equal(1, ShownOf("Track", 3));
     }

@@ -11,6 +11,8 @@ public class WeaponTests
         var prefab = Find("PowerUpSpawner").GetComponent<RandomPowerUp>().powerUps[index];
         var pickup = Object.Instantiate(prefab, player.transform.position, Quaternion.identity);
         Frames(3);
+        Assert.False(pickup.GetComponent<MeshRenderer>().enabled);
+        Assert.Equal(1, pickup.GetComponent<AudioSource>().plays);
         Frames(1, key);
         Frames(1);
         return pickup;
