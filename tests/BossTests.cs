@@ -140,14 +140,4 @@ public class BossTests
         Assert.True(Shown("BossTwoSpawners") && Shown("BackUpArenaTwo"));
         Assert.False(Shown("BossTwoSwitch"));
     }
-
-    [Fact]
-    public void TheFightBannerGoesAfter5s()
-    {
-        Arena();
-        Seconds(4.9f);
-        Assert.True(Shown("FightBanner"));
-        Seconds(0.2f);
-        Assert.False(Shown("FightBanner"));
-    }
 }

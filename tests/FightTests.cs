@@ -120,13 +120,15 @@ public class FightTests
         Assert.Same(music, Find("Music"));
     }
 
-    [Fact]
-    public void TheFireGoesOutAfter15s()
+    [Theory]
+    [InlineData("Fire", 15)]
+    [InlineData("FightBanner", 5)]
+    public void TheFireAndTheFightBannerGoAfterTheirTime(string name, float seconds)
     {
         Arena();
-        Seconds(14.9f);
-        Assert.True(Shown("Fire"));
+        Seconds(seconds - 0.1f);
+        Assert.True(Shown(name));
         Seconds(0.2f);
-        Assert.False(Shown("Fire"));
+        Assert.False(Shown(name));
     }
 }

@@ -39,21 +39,19 @@ namespace UnityEngine
 
     public class Collision
     {
-        public Collider collider { get; internal set; }
+        internal Collider collider;
         public GameObject gameObject => collider.gameObject;
     }
 
     public class ControllerColliderHit
     {
-        public Collider collider { get; internal set; }
+        internal Collider collider;
         public GameObject gameObject => collider.gameObject;
     }
 
     public struct RaycastHit
     {
-        public Vector3 point, normal;
-        public float distance;
-        public Collider collider;
+        public Vector3 normal;
     }
 
     public struct LayerMask
@@ -126,6 +124,7 @@ namespace UnityEngine
         internal static void Reset() => touching.Clear();
 
         // Two boxes that start to overlap get OnTriggerEnter if either is a trigger, else OnCollisionEnter.
+        // The parts of one object (a root and its children) do not touch each other.
         internal static void Contacts()
         {
             var all = Live();
@@ -201,7 +200,7 @@ namespace UnityEngine
                     continue;
                 var normal = Vector3.zero;
                 normal[enterAxis] = dir[enterAxis] > 0 ? -1 : 1;
-                hit = new RaycastHit { point = origin + dir * enter, normal = normal, distance = enter, collider = c };
+                hit = new RaycastHit { normal = normal };
                 best = enter;
                 found = true;
             }
