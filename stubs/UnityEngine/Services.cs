@@ -202,7 +202,7 @@ namespace UnityEngine
                 o.GetComponent<Animator>()?.State ?? "", o.components.OfType<AudioSource>().Sum(a => a.plays));
         });
 
-        // An object created or destroyed with its parent is told with the parent alone.
+        // An object created, destroyed, shown or hidden with its parent is told with the parent alone.
         static IEnumerable<string> Changes(Dictionary<GameObject, State> before, Dictionary<GameObject, State> now)
         {
             foreach (var (o, old) in before.Where(b => b.Value.visible && !now.ContainsKey(b.Key)))
@@ -216,7 +216,9 @@ namespace UnityEngine
                         yield return "created " + o.name;
                     old = state with { text = null, animator = "", plays = 0 };
                 }
-                if (state.visible != old.visible)
+                bool withParent = state.parent is not null && now.TryGetValue(state.parent, out var parent) && parent.visible == state.visible
+                    && before.TryGetValue(state.parent, out var parentBefore) && parentBefore.visible != parent.visible;
+                if (state.visible != old.visible && !withParent)
                     yield return (state.visible ? "shown " : "hidden ") + o.name;
                 if (state.text != old.text && state.text != null)
                     yield return $"{o.name} reads \"{state.text}\"";
