@@ -177,7 +177,7 @@ public static class Arena
         kills.bossTwoArenaSpawn = bossTwoArena;
         kills.slowMo = slowMo;
 
-        // Pickups: one random weapon, an axe drop and the heart spawner.
+        // Pickups: one random weapon, an axe drop and the heart spawners.
         var pickups = new[] { Pickup<ActivatePowerUpAxe>("AxePickup", "Axe"), Pickup<ActivatePowerUpBomb>("BombPickup", "Bomb"), Pickup<ActivatePowerUpGun>("GunPickup", "Gun") };
         Add<RandomPowerUp>(Obj("PowerUpSpawner", -2, 1, 4), r => r.powerUps = pickups);
         var drop = Obj("AxeDrop", -6, 1, -3);
@@ -191,15 +191,24 @@ public static class Arena
             h.selfie = Box<MeshCollider>(heart, 1, 1, 1, true);
             h.soundPlayer = Add<AudioSource>(heart);
         });
-        var heartSpawner = Obj("HeartSpawner", 3, 1, -4);
-        Add<RandomHeartDrop>(heartSpawner);
-        Add<HealthSpawnerPoints>(heartSpawner, h =>
+        var heartParticles = Prefab("HeartParticles", typeof(TimerDestroy));
+        GameObject HeartSpawner(string name, float x, float z, GameObject parent)
         {
-            h.minTimer = 5;
-            h.maxTimer = 15;
-            h.hp = heart;
-            h.particles = Prefab("HeartParticles", typeof(TimerDestroy));
-        });
+            var spawner = Obj(name, x, 1, z, parent);
+            Add<RandomHeartDrop>(spawner);
+            Add<HealthSpawnerPoints>(spawner, h =>
+            {
+                h.minTimer = 5;
+                h.maxTimer = 15;
+                h.hp = heart;
+                h.particles = heartParticles;
+            });
+            return spawner;
+        }
+        HeartSpawner("HeartSpawner", 3, -4, null);
+        // The boss arenas' own heart spawners, shown with their arenas.
+        kills.bossOneHealthSpawners = HeartSpawner("BossOneHeartSpawner", 6, -6, backUp);
+        kills.bossTwoHealthSpawners = HeartSpawner("BossTwoHeartSpawner", 6, -6, backUpTwo);
 
         // Show and sound.
         var fire = Obj("Fire", 6, 0.5f, -6);
