@@ -89,8 +89,8 @@ public static class Arena
                 s.boss = spawnerBosses;
                 s.particleEffect = new[] { spawnParticles, spawnParticles };
                 s.bossPoint = Obj("BossPoint", 0, 0, -3, spawner).transform;
-                s.spawnLeastWait = 3;
-                s.spawnMostWait = 6;
+                s.spawnLeastWait = 5;
+                s.spawnMostWait = 9;
                 s.startWait = 5;
             });
             return spawner;
@@ -101,12 +101,12 @@ public static class Arena
         var backUp = Obj("BackUpArena", 0, 0, 100, active: false);
         Box<BoxCollider>(Obj("BackUpFloor", 0, -0.5f, 0, backUp, "Terrain"), 40, 1, 40, false);
         var arenaSpawn = Obj("ArenaSpawn", 0, 1, -10, backUp);
-        Spawner("BackUpSpawner", -12, 12, 135, backUp);
+        Spawner("BackUpSpawner", 0, 15, 180, backUp);
         var backUpTwo = Obj("BackUpArenaTwo", 0, 0, 200, active: false);
         Box<BoxCollider>(Obj("BackUpTwoFloor", 0, -0.5f, 0, backUpTwo, "Terrain"), 40, 1, 40, false);
         var arenaSpawnTwo = Obj("ArenaSpawnTwo", 0, 1, -10, backUpTwo);
         var bossTwoSpawners = Obj("BossTwoSpawners", 0, 0, 200, active: false);
-        Spawner("BossTwoSpawner", 12, 12, 225, bossTwoSpawners);
+        Spawner("BossTwoSpawner", 0, 15, 180, bossTwoSpawners);
 
         var player = Player(arenaOne, backUp);
 
@@ -254,9 +254,10 @@ public static class Arena
         var cam = Add<Camera>(camera);
         Add<PixelateImageScript>(camera, p => p.effectMaterial = new Material("Pixelate"));
 
-        // No animations play, so the boxes sit where a contact happens: the sword in front, the shield at the left.
-        var sword = Obj("Sword", 0.3f, 0, 0.75f, player, "PlayerSword");
-        Box<BoxCollider>(sword, 0.2f, 0.4f, 0.5f, true);
+        // No animations play, so the boxes sit where a contact happens: the sword in front, reaching an enemy
+        // before its weapon reaches the player, and the shield at the left.
+        var sword = Obj("Sword", 0.3f, 0, 1.05f, player, "PlayerSword");
+        Box<BoxCollider>(sword, 0.2f, 0.4f, 0.9f, true);
         Add<PlayerSword>(sword, s =>
         {
             s.anim = Add<Animator>(sword);
@@ -268,8 +269,8 @@ public static class Arena
         Add<PlayerShield>(shield, s => { s.anim = Add<Animator>(shield); s.timerMax = 3; });
 
         // The weapons of the spells; the axe, the gun's bullets and the bomb's burst cut as the sword does.
-        var axe = Obj("Axe", 0.3f, 0, 0.9f, player, "PlayerSword", false);
-        Box<BoxCollider>(axe, 0.3f, 0.4f, 0.8f, true);
+        var axe = Obj("Axe", 0.3f, 0, 1.2f, player, "PlayerSword", false);
+        Box<BoxCollider>(axe, 0.3f, 0.4f, 1.4f, true);
         Add<Animator>(axe);
         var burst = Prefab("BombBurst");
         burst.tag = "PlayerSword";

@@ -11,7 +11,7 @@ public class EnemyTests
     public void MeleeEnemiesWalkUpStopAndSwing()
     {
         Arena();
-        var enemy = Enemy(0, 0, 10);
+        var enemy = Enemy(0, 0, -10, 0);
         Seconds(1);
         Assert.InRange(Distance(enemy), 6.5f, 7.5f);
         Assert.False(enemy.GetComponent<Animator>().IsSet("Swing"));
@@ -71,7 +71,7 @@ public class EnemyTests
         var first = Object.FindObjectOfType<EnemyLifeTime>().gameObject;
         Assert.Equal(0f, Vector3.Distance(first.transform.position, Find("EnemySpawner").transform.position), 0);
         Assert.Equal(1, Count("SpawnParticles(Clone)"));
-        Seconds(6.1f);
+        Seconds(9.1f);
         Assert.True(Find("EnemySpawner").GetComponent<EnemySpawner>().enemySpawned >= 2);
     }
 
@@ -92,7 +92,7 @@ public class EnemyTests
     public void EnemiesVanishAfter60s()
     {
         Arena();
-        var enemy = Enemy(0, 0, 60);
+        var enemy = Enemy(0, 0, -60, 0);
         Seconds(59.9f);
         Assert.False(enemy == null);
         Seconds(0.2f);

@@ -58,7 +58,7 @@ public class FightTests
     public void AnEnemySwingCostsAHeartAndHeartsGoDarkFromTheTop()
     {
         Arena();
-        Enemy(0, 0, 4);
+        Enemy(0, 0, -4, 0);
         Seconds(2);
         Assert.Equal(2f, Health.health);
         Assert.False(Shown("Heart3"));
@@ -101,9 +101,9 @@ public class FightTests
     {
         Arena();
         var music = Find("Music");
-        Enemy(0, 0, 4);
         Enemy(0, 0, -4, 0);
-        Enemy(0, 0, 6);
+        Enemy(0, 0, -6, 0);
+        Enemy(0, 0, -8, 0);
         Until(() => Health.health <= 0, 300);
         Frames(1);
         Assert.True(Shown("DeathScreen"));

@@ -108,6 +108,7 @@ public class ShowTests
         Assert.False(Engine.quit);
         Frames(1, KeyCode.Escape);
         Frames(1);
+        Assert.True(Shown("QuitPanel"));
         Assert.Equal("5", Text("QuitPanel"));
     }
 }
