@@ -119,7 +119,7 @@ namespace UnityEngine
         static HashSet<(int, int)> touching = new HashSet<(int, int)>();
 
         internal static List<Collider> Live() =>
-            Engine.SceneObjects().SelectMany(o => o.components).OfType<Collider>().Where(c => c.Live).ToList();
+            Engine.Components<Collider>().Where(c => c.Live).ToList();
 
         internal static void Reset() => touching.Clear();
 

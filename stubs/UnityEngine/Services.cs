@@ -157,14 +157,14 @@ namespace UnityEngine
 
         internal static void MoveAgents()
         {
-            foreach (var agent in Engine.SceneObjects().SelectMany(o => o.components).OfType<AI.NavMeshAgent>().ToList())
+            foreach (var agent in Engine.Components<AI.NavMeshAgent>().ToList())
                 agent.Walk();
         }
 
         // Each camera's picture goes through the image effects on its object, as OnRenderImage.
         internal static void Render()
         {
-            foreach (var camera in Engine.SceneObjects().SelectMany(o => o.components).OfType<Camera>().Where(c => c.isActiveAndEnabled).ToList())
+            foreach (var camera in Engine.Components<Camera>().Where(c => c.isActiveAndEnabled).ToList())
             {
                 var source = new RenderTexture { picture = $"{camera.name} frame {Engine.frameCount}" };
                 var dest = new RenderTexture();
@@ -187,10 +187,11 @@ namespace UnityEngine
         {
             if (Engine.quit)
                 PlayerPrefs.Save();
+            if (Engine.log == null)
+                return;
             var now = Snapshot();
-            if (Engine.log != null)
-                foreach (var line in Changes(shown, now))
-                    Write(line);
+            foreach (var line in Changes(shown, now))
+                Write(line);
             shown = now;
         }
 
