@@ -108,7 +108,7 @@ public static class Arena
         var bossTwoSpawners = Obj("BossTwoSpawners", 0, 0, 200, active: false);
         Spawner("BossTwoSpawner", 0, 15, 180, bossTwoSpawners);
 
-        var player = Player(arenaOne, backUp);
+        var player = Player();
 
         // Boss one, its arena, gate, portal, teleporter and switch.
         var bossOneArena = Obj("BossOneArena", 0, 3, 106, active: false);
@@ -116,53 +116,29 @@ public static class Arena
         var bossOne = Boss("BossOne", 104, player, arenaSpawn, hitEffect, out var portal, out var teleporter, out var effectsOne);
         Add<EnemyBossHealth>(bossOne, b =>
         {
-            b.bodyPart = bodyPart;
-            b.swordEffect = swordEffect;
-            b.dealtDamageShield = blockEffect;
-            b.spawnEffects = effectsOne;
-            b.portal = portal;
-            b.teleportPlayer = teleporter;
-            b.health = 36;
-            b.anim = bossOne.GetComponent<Animator>();
+            SetBoss(b, bossOne, effectsOne, portal, teleporter, bodyPart, swordEffect, blockEffect);
             b.gateAnim = gate;
-            b.soundPlayer = b.soundShield = bossOne.GetComponent<AudioSource>();
         });
         Add<EnemyBossAI>(bossOne, b =>
         {
             b.anim = bossOne.GetComponent<Animator>();
             b.viewDist = b.attackDist = 3;
         });
-        var switchOne = Obj("BossOneSwitch", 0, 0, 0, active: false);
-        Add<LevelOneSwitch>(switchOne, s =>
-        {
-            s.actualPlayerOb = player;
-            s.self = switchOne;
-            s.ArenaOne = arenaOne;
-            s.backUp = backUp;
-            s.arenaOneSpawn = arenaSpawn.transform;
-        });
+        var switchOne = Switch<LevelOneSwitch>("BossOneSwitch", player, arenaOne, backUp, arenaSpawn);
 
         // Boss two, its arena and switch.
         var bossTwoArena = Obj("BossTwoArena", 0, 3, 206, active: false);
         var bossTwo = Boss("BossTwo", 204, player, arenaSpawnTwo, hitEffect, out var portalTwo, out var teleporterTwo, out var effectsTwo);
         Add<NavMeshAgent>(bossTwo);
-        Add<BossTwoAI>(bossTwo, b => SetBossTwo(b, bossTwo, effectsTwo, portalTwo, teleporterTwo, bodyPart, swordEffect, blockEffect));
+        Add<BossTwoAI>(bossTwo, b => SetBoss(b, bossTwo, effectsTwo, portalTwo, teleporterTwo, bodyPart, swordEffect, blockEffect));
         Add<BossTwoAIThink>(bossTwo, b =>
         {
-            SetBossTwo(b, bossTwo, effectsTwo, portalTwo, teleporterTwo, bodyPart, swordEffect, blockEffect);
+            SetBoss(b, bossTwo, effectsTwo, portalTwo, teleporterTwo, bodyPart, swordEffect, blockEffect);
             b.range = 2;
             b.viewDist = b.attackDist = 3;
         });
-        var switchTwo = Obj("BossTwoSwitch", 0, 0, 0, active: false);
-        Add<LevelOneSwitchBoss>(switchTwo, s =>
-        {
-            s.actualPlayerOb = player;
-            s.self = switchTwo;
-            s.ArenaOne = backUp;
-            s.backUp = backUpTwo;
-            s.spawners = bossTwoSpawners;
-            s.arenaOneSpawn = arenaSpawnTwo.transform;
-        });
+        var switchTwo = Switch<LevelOneSwitchBoss>("BossTwoSwitch", player, backUp, backUpTwo, arenaSpawnTwo);
+        switchTwo.GetComponent<LevelOneSwitchBoss>().spawners = bossTwoSpawners;
 
         var slowMo = Obj("SlowMotion", 0, 0, 0, active: false);
         Add<SlowMo>(slowMo, s => s.self = slowMo);
@@ -243,7 +219,7 @@ public static class Arena
         Add<QuitGameButtonPress>(Obj("QuitWatcher", 0, 0, 0), q => q.textStuff = quitPanel);
     }
 
-    static GameObject Player(GameObject arenaOne, GameObject backUp)
+    static GameObject Player()
     {
         var player = Obj("Player", 0, 1, 0, tag: "Player");
         Add<CharacterController>(player);
@@ -452,7 +428,21 @@ public static class Arena
         return boss;
     }
 
-    static void SetBossTwo(dynamic b, GameObject boss, Transform effects, GameObject portal, GameObject teleporter, GameObject bodyPart, GameObject swordEffect, GameObject blockEffect)
+    /// <summary>A hidden arena switch that moves the player to spawn, shows the backup arena and hides the first.</summary>
+    static GameObject Switch<T>(string name, GameObject player, GameObject first, GameObject backUp, GameObject spawn) where T : Component
+    {
+        var self = Obj(name, 0, 0, 0, active: false);
+        dynamic s = Add<T>(self);
+        s.actualPlayerOb = player;
+        s.self = self;
+        s.ArenaOne = first;
+        s.backUp = backUp;
+        s.arenaOneSpawn = spawn.transform;
+        return self;
+    }
+
+    /// <summary>The fields EnemyBossHealth, BossTwoAI and BossTwoAIThink share.</summary>
+    static void SetBoss(dynamic b, GameObject boss, Transform effects, GameObject portal, GameObject teleporter, GameObject bodyPart, GameObject swordEffect, GameObject blockEffect)
     {
         b.bodyPart = bodyPart;
         b.swordEffect = swordEffect;
