@@ -114,6 +114,7 @@ public static class Arena
         var bossOneArena = Obj("BossOneArena", 0, 3, 106, active: false);
         var gate = Add<Animator>(Obj("BossGate", 0, 2, 118));
         var bossOne = Boss("BossOne", 104, player, arenaSpawn, hitEffect, out var portal, out var teleporter, out var effectsOne);
+        Add<NavMeshAgent>(bossOne);
         Add<EnemyBossHealth>(bossOne, b =>
         {
             SetBoss(b, bossOne, effectsOne, portal, teleporter, bodyPart, swordEffect, blockEffect);

@@ -39,6 +39,7 @@ public class BossTwoAIThink : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        FollowPlayer();
 
         // The thresholds are cumulative. At health 0 all four triggers are set in the same frame.
         if (health <= 35)

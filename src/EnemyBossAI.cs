@@ -24,6 +24,7 @@ public class EnemyBossAI : MonoBehaviour
 
     void Update()
     {
+        FollowPlayer();
         BossHealth();
     }
 

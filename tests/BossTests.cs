@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.AI;
 using Xunit;
 using static Play;
 
@@ -6,12 +7,26 @@ public class BossTests
 {
     static Vector3 Position => player.transform.position;
 
-    /// <summary>Steps back off the boss and walks in until the sword touches it again.</summary>
+    /// <summary>
+    /// Steps back off the boss, staying inside its attackDist, waits out the double-tap window that would
+    /// dash, and walks in until the sword touches it again.
+    /// </summary>
     static void Hit(System.Func<int> health)
     {
         int before = health();
-        Frames(10, KeyCode.S);
+        Frames(3, KeyCode.S);
+        Frames(12);
         Until(() => health() < before, keys: KeyCode.W);
+    }
+
+    /// <summary>
+    /// The boss walks up behind the player and stops; the player walks back past it, the sword cutting it on
+    /// the way, until the sword (1.5 in front) is clear of the boss (1 deep).
+    /// </summary>
+    static void WalkPast(string boss)
+    {
+        Until(() => Find(boss).GetComponent<NavMeshAgent>().isStopped);
+        Until(() => Find(boss).transform.position.z > Position.z + 2.5f, 600, KeyCode.S);
     }
 
     [Fact]
@@ -28,9 +43,7 @@ public class BossTests
         Until(() => Shown("BackUpArena"));
         Frames(1);
         var boss = Find("BossOne").GetComponent<EnemyBossHealth>();
-        Until(() => boss.health < 36, 600, KeyCode.W);
-        Assert.True(Position.z > 100);
-        Frames(1);
+        WalkPast("BossOne");
         Assert.Equal(35, boss.health);
         Assert.Equal(1, Count("SwordEffect(Clone)"));
         Assert.False(Shown("BossOnePortal"));
@@ -49,8 +62,10 @@ public class BossTests
         Kills.score = 29;
         Kill();
         Until(() => Shown("BackUpArena"));
-        player.transform.position += new Vector3(2, 0, 8);
-        Until(() => Health.health < 3, 300, KeyCode.W);
+        Until(() => Find("BossOne").GetComponent<NavMeshAgent>().isStopped);
+        // Beside the stopped boss, inside its attackDist, behind its hitbox.
+        player.transform.position = Find("BossOneHitbox").transform.position + new Vector3(0, 0, 2);
+        Until(() => Health.health < 3, 300, KeyCode.S);
         Frames(1);
         Assert.Equal(2f, Health.health);
         Assert.Equal(1, Count("HitEffect(Clone)"));
@@ -80,7 +95,7 @@ public class BossTests
         Assert.True(Shown("AscendTwoText") && Shown("BossTwo"));
         Until(() => Shown("BackUpArenaTwo"));
         var boss = Find("BossTwo").GetComponent<BossTwoAI>();
-        Until(() => boss.health < 36, 600, KeyCode.W);
+        WalkPast("BossTwo");
         while (boss.health > 26)
             Hit(() => boss.health);
         Frames(1);
@@ -95,6 +110,35 @@ public class BossTests
         Assert.Equal(0, Find("BossTwo").GetComponent<BossTwoAIThink>().health);
         Assert.True(boss.anim.IsSet("Dead"));
         Assert.True(Shown("BossTwoPortal") && Shown("BossTwoTeleporter"));
+    }
+
+    [Fact]
+    public void EachBossWalksUpToAStillPlayerAndStopsWithinAttackDist()
+    {
+        foreach (var (score, name, arena) in new[] { (29, "BossOne", "BackUpArena"), (59, "BossTwo", "BackUpArenaTwo") })
+        {
+            Arena();
+            Kills.score = score;
+            Kill();
+            Until(() => Shown(arena));
+            var boss = Find(name).transform;
+            float Distance() => Vector3.Distance(boss.position, Position);
+            float start = Distance();
+            Until(() => boss.GetComponent<NavMeshAgent>().isStopped, 600);
+            Seconds(1);
+            // It came from where it was shown and stands within attackDist (3).
+            Assert.True(start > 10 && Distance() < 3, name);
+            if (name == "BossOne")
+                continue;
+            var anim = boss.GetComponent<Animator>();
+            Assert.True(anim.IsSet("Swing"));
+            // Inside range (2) it stops swinging and backs off.
+            float z = boss.position.z;
+            Until(() => Distance() < 2, 60, KeyCode.S);
+            Assert.True(anim.IsSet("Idle") && !anim.IsSet("Swing"));
+            Until(() => Distance() >= 2, 60);
+            Assert.True(boss.position.z < z);
+        }
     }
 
     [Fact]
