@@ -114,7 +114,6 @@ public static class Arena
         var bossOneArena = Obj("BossOneArena", 0, 3, 106, active: false);
         var gate = Add<Animator>(Obj("BossGate", 0, 2, 118));
         var bossOne = Boss("BossOne", 104, player, arenaSpawn, hitEffect, out var portal, out var teleporter, out var effectsOne);
-        Add<NavMeshAgent>(bossOne);
         Add<EnemyBossHealth>(bossOne, b =>
         {
             SetBoss(b, bossOne, effectsOne, portal, teleporter, bodyPart, swordEffect, blockEffect);
@@ -130,7 +129,6 @@ public static class Arena
         // Boss two, its arena and switch.
         var bossTwoArena = Obj("BossTwoArena", 0, 3, 206, active: false);
         var bossTwo = Boss("BossTwo", 204, player, arenaSpawnTwo, hitEffect, out var portalTwo, out var teleporterTwo, out var effectsTwo);
-        Add<NavMeshAgent>(bossTwo);
         Add<BossTwoAI>(bossTwo, b => SetBoss(b, bossTwo, effectsTwo, portalTwo, teleporterTwo, bodyPart, swordEffect, blockEffect));
         Add<BossTwoAIThink>(bossTwo, b =>
         {
@@ -405,13 +403,14 @@ public static class Arena
         return pickup;
     }
 
-    /// <summary>A hidden boss with its hitbox, effect point, portal and teleporter.</summary>
+    /// <summary>A hidden boss on a nav agent, with its hitbox, effect point, portal and teleporter.</summary>
     static GameObject Boss(string name, float z, GameObject player, GameObject spawn, GameObject hitEffect, out GameObject portal, out GameObject teleporter, out Transform effects)
     {
         var boss = Obj(name, 0, 1, z, active: false);
         Box<BoxCollider>(boss, 2, 3, 2, true);
         Add<Animator>(boss);
         Add<AudioSource>(boss);
+        Add<NavMeshAgent>(boss);
         effects = Obj("EffectPoint", 0, 1, 0, boss).transform;
         var hitbox = Obj(name + "Hitbox", 2, 0, 0, boss, "EnemySwing");
         Box<BoxCollider>(hitbox, 1, 1, 1, true);
