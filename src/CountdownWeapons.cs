@@ -35,15 +35,23 @@ public class CountdownWeapons : MonoBehaviour
 
         if(curTime <= 0) 
         {
-            // Held at 0 so the display stops at zero during the wait.
+            // Held at 0 so the display stops at zero during the wait; one refill is started for it.
             curTime = 0;
-            StartCoroutine(Reset());
+            if (!resetNeeded)
+            {
+                resetNeeded = true;
+                StartCoroutine(Reset());
+            }
 
         }
         if(Input.GetKey(KeyCode.Q))
         {
-            StartCoroutine(ResetEarly());
-            // Refills at once; the ResetEarly started above refills again one second later.
+            if (!resetNeeded)
+            {
+                resetNeeded = true;
+                StartCoroutine(ResetEarly());
+            }
+            // Refills at once; the pending refill refills again when it lands.
             curTime = startingTime;
         }
 
@@ -55,10 +63,12 @@ public class CountdownWeapons : MonoBehaviour
     {
         yield return resetDur;
         curTime = startingTime;
+        resetNeeded = false;
     }
     IEnumerator ResetEarly()
     {
         yield return resetDurEarly;
         curTime = startingTime;
+        resetNeeded = false;
     }
 }

@@ -68,6 +68,21 @@ public class WeaponTests
     }
 
     [Fact]
+    public void QRefillsTheCountdownWhichCountsOnOnceQIsLetGo()
+    {
+        Arena();
+        TakeUp(0, KeyCode.Alpha1);
+        var countdown = Find("Axe").GetComponentsInChildren<TMPro.TextMeshPro>().Single();
+        Seconds(3);
+        Assert.Equal("28", countdown.text);
+        Frames(60, KeyCode.Q);
+        Assert.Equal("30", countdown.text);
+        // One refill is pending, not one for each frame Q was held.
+        Frames(60);
+        Assert.Equal("29", countdown.text);
+    }
+
+    [Fact]
     public void TheSwordAndShieldKeyEndsTheWeaponAtOnce()
     {
         Arena();
