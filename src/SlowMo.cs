@@ -28,6 +28,8 @@ public class SlowMo : MonoBehaviour
             // check below can match.
             Time.timeScale += (1f / slowDownLength) * Time.deltaTime;
             Time.timeScale = Mathf.Clamp(Time.timeScale, 0f, 1f);
+            // The physics step climbs with it, back to 0.02 s at time scale 1.
+            Time.fixedDeltaTime = Time.timeScale * 0.02f;
         }
 
         if (Time.timeScale == 1f)
@@ -40,8 +42,15 @@ public class SlowMo : MonoBehaviour
     public void SlowMoPls()
     {
         Time.timeScale = slownDown;
-        // The physics step shrinks with time scale: 0.05 gives 0.01 s.
-        Time.fixedDeltaTime = Time.timeScale * 0.2f;
+        // The physics step shrinks with time scale, so it stays 0.02 s of real time: 0.05 gives 0.001 s.
+        Time.fixedDeltaTime = Time.timeScale * 0.02f;
+    }
+
+    // A reload while time is slowed starts the next run at normal speed.
+    void OnDestroy()
+    {
+        Time.timeScale = 1f;
+        Time.fixedDeltaTime = 0.02f;
     }
 
     IEnumerator SlowMoEffect()

@@ -20,12 +20,26 @@ public class ShowTests
         Assert.InRange(kills, 1, 20);
         Frames(1);
         Assert.Equal(0.05f, Time.timeScale, 3);
-        Assert.Equal(0.01f, Time.fixedDeltaTime, 3);
+        Assert.Equal(0.001f, Time.fixedDeltaTime, 4);
         float start = Time.time;
         Until(() => Time.timeScale > 0.05f);
         Assert.InRange(Time.time - start, 4.9f, 5.1f);
         Until(() => !Shown("SlowMotion"));
         Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(0.02f, Time.fixedDeltaTime);
+    }
+
+    [Fact]
+    public void DyingInSlowMotionReloadsTheArenaAtNormalSpeed()
+    {
+        Arena();
+        while (!Shown("SlowMotion"))
+            Kill();
+        Frames(1);
+        Health.health = 0;
+        Until(() => GameObject.FindWithTag("Player") != player);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(0.02f, Time.fixedDeltaTime);
     }
 
     [Fact]
