@@ -125,28 +125,26 @@ public class KillCounter : MonoBehaviour
             scoreCounterBest.text = PlayerPrefs.GetInt("Score").ToString();
         }
 
-        // Exact match on 30; the extra point moves the score to 31 in the same frame, so the boss
-        // coroutine starts once and not every frame.
-        if (scoreValue == 30)
+        // From 30 on, as two kills in one frame can pass over it; levelOneSwitch stays set, so the
+        // boss coroutine starts once and not every frame. The extra point moves 30 to 31.
+        if (scoreValue >= 30 && !levelOneSwitch)
         {
             levelOneSwitch = true;
             if (levelOneSwitch == true)
             {
                 StartCoroutine(SwitchOne());
-                levelOneSwitch = false;
                 scoreValue = scoreValue + 1;
                 score = score + 1;
             }
         }
 
-        // Same one-shot bump as at 30: 60 becomes 61.
-        if (scoreValue == 60)
+        // Same one-shot start and bump as at 30: 60 becomes 61.
+        if (scoreValue >= 60 && !levelTwoBossSwitch)
         {
             levelTwoBossSwitch = true;
             if (levelTwoBossSwitch == true)
             {
                 StartCoroutine(SwitchTwoBoss());
-                levelTwoBossSwitch = false;
                 scoreValue = scoreValue + 1;
                 score = score + 1;
             }

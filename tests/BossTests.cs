@@ -86,10 +86,30 @@ public class BossTests
     }
 
     [Fact]
+    public void TwoKillsInOneFrameThatPassThirtyOrSixtyStillBringTheBossOnce()
+    {
+        foreach (var (score, boss) in new[] { (29, "BossOne"), (59, "BossTwo") })
+        {
+            Arena();
+            Kills.score = score;
+            // Past 30, boss one has come already.
+            Kills.levelOneSwitch = score > 30;
+            var enemies = new[] { Enemy(0, 0, 1.3f, 0), Enemy(0, 0, 1.3f, 0) };
+            Until(() => enemies[0] == null && enemies[1] == null, 600);
+            Frames(1);
+            Assert.True(Shown(boss), boss);
+            Assert.Equal(score + 3, Kills.scoreValue);
+            Frames(30);
+            Assert.Equal(score + 3, Kills.scoreValue);
+        }
+    }
+
+    [Fact]
     public void AtSixtyKillsBossTwoAppearsAndFightsTheSameWay()
     {
         Arena();
         Kills.score = 59;
+        Kills.levelOneSwitch = true;
         Kill();
         Frames(1);
         Assert.True(Shown("AscendTwoText") && Shown("BossTwo"));
@@ -119,6 +139,8 @@ public class BossTests
         {
             Arena();
             Kills.score = score;
+            // Past 30, boss one has come already.
+            Kills.levelOneSwitch = score > 30;
             Kill();
             Until(() => Shown(arena));
             var boss = Find(name).transform;
@@ -174,6 +196,7 @@ public class BossTests
     {
         Arena();
         Kills.score = 59;
+        Kills.levelOneSwitch = true;
         Kill();
         Seconds(5.1f);
         Assert.True(Shown("BossTwoSwitch"));
