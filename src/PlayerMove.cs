@@ -67,8 +67,8 @@ public class PlayerMove : MonoBehaviour
     public Vector3 moveDir;
     public float dashDistance = 10f;
     /// <summary>
-    /// This is not seconds. currentDashTime gains dashStopSpeed once per frame, so a dash lasts 1 /
-    /// 0.1 = 10 frames whatever the frame rate.
+    /// This is not seconds. currentDashTime gains dashStopSpeed each sixtieth of a second, so a dash
+    /// lasts 1 / 0.1 = 10 sixtieths (10 frames at 60 fps) whatever the frame rate.
     /// </summary>
     public const float maxDashTime = 1f;
     public float dashStopSpeed = 0.1f;
@@ -306,10 +306,10 @@ public class PlayerMove : MonoBehaviour
                 moveDir = transform.forward * dashDistance;
                 targetHeight = 0;
                 defaultPosY = 0.3f;
-                // Travel is 10 * 6 = 60 units per second for a fixed 10 frames. That covers 10
-                // units at 60 fps but 20 at 30 fps.
+                // Travel is 10 * 6 = 60 units per second for 1/6 s. That covers 10 units at any
+                // frame rate.
                 charController.Move(moveDir * Time.deltaTime * dashSpeed);
-                currentDashTime += dashStopSpeed;
+                currentDashTime += dashStopSpeed * 60f * Time.deltaTime;
 
                 mainCam.fieldOfView = Mathf.Lerp(mainCam.fieldOfView, normFOV * dashFOV, Time.deltaTime * dashSpeedy);
             }
@@ -368,7 +368,7 @@ public class PlayerMove : MonoBehaviour
                 targetHeight = 0;
                 defaultPosY = 0.3f;
                 charController.Move(moveDir * Time.deltaTime * dashSpeed);
-                currentDashTime += dashStopSpeed;
+                currentDashTime += dashStopSpeed * 60f * Time.deltaTime;
             }
             else
             {
@@ -421,7 +421,7 @@ public class PlayerMove : MonoBehaviour
                 targetHeight = 0;
                 defaultPosY = 0.3f;
                 charController.Move(moveDir * Time.deltaTime * dashSpeed);
-                currentDashTime += dashStopSpeed;
+                currentDashTime += dashStopSpeed * 60f * Time.deltaTime;
             }
             else
             {
@@ -473,7 +473,7 @@ public class PlayerMove : MonoBehaviour
                 targetHeight = 0;
                 defaultPosY = 0.3f;
                 charController.Move(moveDir * Time.deltaTime * dashSpeed);
-                currentDashTime += dashStopSpeed;
+                currentDashTime += dashStopSpeed * 60f * Time.deltaTime;
             }
             else
             {

@@ -73,6 +73,20 @@ public class MoveTests
     }
 
     [Fact]
+    public void ADashCoversTheSameGroundAtThirtyFramesASecond()
+    {
+        Play.Arena();
+        Input.Hold(KeyCode.S);
+        Engine.Step(1 / 30f);
+        Input.Hold(KeyCode.S, KeyCode.LeftControl);
+        Engine.Step(1 / 30f);
+        Input.Hold();
+        for (int i = 0; i < 8; i++)
+            Engine.Step(1 / 30f);
+        Assert.InRange(Position.z, -11.5f, -9.5f);
+    }
+
+    [Fact]
     public void CrouchKeyTogglesLowHeight()
     {
         Play.Arena();
