@@ -368,11 +368,11 @@ public class KillCounter : MonoBehaviour
     IEnumerator Pulse()
     {
         float i = 1.0f;
-        while (i <= 0.6f)
+        while (i >= 0.6f)
         {
             scoreCounter.rectTransform.localScale = new Vector3(i, i, i); 
             yield return new WaitForEndOfFrame();
-            i += 0.05f;
+            i -= 0.05f;
         }
         scoreCounter.rectTransform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
         // Each kill adds exactly one point; Update then casts score into scoreValue.

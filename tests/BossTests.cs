@@ -37,7 +37,7 @@ public class BossTests
             Kill();
         Assert.False(Shown("BossOne"));
         Kill();
-        Frames(1);
+        Frames(2);
         Assert.Equal("31", Text("ScoreText"));
         Assert.True(Shown("AscendText") && Shown("BossOne") && Shown("BossOneArena"));
         Until(() => Shown("BackUpArena"));
@@ -95,7 +95,7 @@ public class BossTests
             // Past 30, boss one has come already.
             Kills.levelOneSwitch = score > 30;
             var enemies = new[] { Enemy(0, 0, 1.3f, 0), Enemy(0, 0, 1.3f, 0) };
-            Until(() => enemies[0] == null && enemies[1] == null, 600);
+            Until(() => enemies[0] == null && enemies[1] == null && Kills.score == score + 2, 600);
             Frames(1);
             Assert.True(Shown(boss), boss);
             Assert.Equal(score + 3, Kills.scoreValue);

@@ -62,10 +62,11 @@ static class Play
         return UnityEngine.Object.Instantiate(prefab, player.transform.position + new Vector3(x, 0, z), Quaternion.Euler(0, yaw, 0));
     }
 
-    /// <summary>A melee enemy turned away, its body on the sword: the next contact kills it.</summary>
+    /// <summary>A melee enemy turned away, its body on the sword: the next contact kills it, and the score's pulse adds the point.</summary>
     public static void Kill()
     {
         var enemy = Enemy(0, 0, 1.3f, 0);
-        Until(() => enemy == null, 600);
+        float score = Kills.score;
+        Until(() => enemy == null && Kills.score > score, 600);
     }
 }
