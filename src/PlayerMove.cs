@@ -315,10 +315,11 @@ public class PlayerMove : MonoBehaviour
             }
             else
             {
-                // The end of a dash returns to standing height even while isCrouched is true.
+                // The end of a dash returns to standing height, out of a crouch too.
                 targetHeight = 2f;
                 defaultPosY = 0.473f;
                 moveDir = Vector3.zero;
+                isCrouched = false;
 
                 // This step runs for one frame only, because isSliding is cleared below. After
                 // that, SetMovementSpeed's lerp finishes returning the FOV.
@@ -375,6 +376,7 @@ public class PlayerMove : MonoBehaviour
                 targetHeight = 2f;
                 defaultPosY = 0.473f;
                 moveDir = Vector3.zero;
+                isCrouched = false;
 
                 mainCam.fieldOfView = Mathf.Lerp(mainCam.fieldOfView, normFOV, Time.deltaTime * 5f);
 
@@ -428,6 +430,7 @@ public class PlayerMove : MonoBehaviour
                 targetHeight = 2f;
                 defaultPosY = 0.473f;
                 moveDir = Vector3.zero;
+                isCrouched = false;
 
                 mainCam.fieldOfView = Mathf.Lerp(mainCam.fieldOfView, normFOV, Time.deltaTime * 5f);
 
@@ -480,6 +483,7 @@ public class PlayerMove : MonoBehaviour
                 targetHeight = 2f;
                 defaultPosY = 0.473f;
                 moveDir = Vector3.zero;
+                isCrouched = false;
 
                 mainCam.fieldOfView = Mathf.Lerp(mainCam.fieldOfView, normFOV, Time.deltaTime * 5f);               
 
