@@ -17,8 +17,7 @@ public class DeathBloomsLookAtPlayer : MonoBehaviour
         // toward the player.
         rotation.x = 0f;
         rotation.z = 0f;
-        // Uses the maximum delta time setting, not this frame's time, so each frame turns by the
-        // same fraction.
-        transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Mathf.Clamp01(3f * Time.maximumDeltaTime));
+        // Turns 3 * deltaTime of the way each frame, so the turn is smooth.
+        transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Mathf.Clamp01(3f * Time.deltaTime));
     }
 }
