@@ -541,9 +541,10 @@ public class PlayerMove : MonoBehaviour
         // isThisaWall.
         isWallRight = Physics.Raycast(transform.position, orientation.right, 1f, isThisaWall);
         isWallLeft = Physics.Raycast(transform.position, -orientation.right, 1f, isThisaWall);
-        // Lean turns at most tiltSpeed degrees per second, so straightening needs this call on
-        // each later frame. With the defaults, 30° at 60°/s takes 0.5 s.
-        if (!isWallLeft && !isWallRight)
+        // Away from the wall, or with the wall-run key let go, the run stops. Lean turns at most
+        // tiltSpeed degrees per second, so straightening needs this call on each later frame.
+        // With the defaults, 30° at 60°/s takes 0.5 s.
+        if ((!isWallLeft && !isWallRight) || !Input.GetKey(wallRunKey))
             StopWallRun();
     }
 
