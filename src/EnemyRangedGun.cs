@@ -11,6 +11,7 @@ public class EnemyRangedGun : MonoBehaviour
     public float attackDist;
     public float rotationSpeed;
     public float shootTime = 4f;
+    float shootInterval;
 
     public GameObject gunShootah;
     public GameObject shootahPart; //shoot particle
@@ -18,6 +19,7 @@ public class EnemyRangedGun : MonoBehaviour
     void Start()
     {
         target = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>();
+        shootInterval = shootTime;
     }
 
     void Update()
@@ -37,9 +39,8 @@ public class EnemyRangedGun : MonoBehaviour
              if (shootTime < 0)
              {
                 FireBullet();
-                // Restarts at 4 whatever the inspector value, so only the first shot uses a custom
-                // shootTime.
-                shootTime = 4f;
+                // Restarts at the inspector's shootTime for every shot.
+                shootTime = shootInterval;
              }
         }
     }
