@@ -126,7 +126,7 @@ public class KillCounter : MonoBehaviour
         }
 
         // From 30 on, as two kills in one frame can pass over it; levelOneSwitch stays set, so the
-        // boss coroutine starts once and not every frame. The extra point moves 30 to 31.
+        // boss coroutine starts once and not every frame. It also adds a point: 30 becomes 31.
         if (scoreValue >= 30 && !levelOneSwitch)
         {
             levelOneSwitch = true;
