@@ -7,6 +7,13 @@ public class BossTests
 {
     static Vector3 Position => player.transform.position;
 
+    /// <summary>Sets the kills a run has reached; past 30, boss one has come already.</summary>
+    static void Score(int kills)
+    {
+        Kills.score = kills;
+        Kills.levelOneSwitch = kills > 30;
+    }
+
     /// <summary>
     /// Steps back off the boss, staying inside its attackDist, waits out the double-tap window that would
     /// dash, and walks in until the sword touches it again.
@@ -59,7 +66,7 @@ public class BossTests
     public void BossOnesHitboxCostsAHeart()
     {
         Arena();
-        Kills.score = 29;
+        Score(29);
         Kill();
         Until(() => Shown("BackUpArena"));
         Until(() => Find("BossOne").GetComponent<NavMeshAgent>().isStopped);
@@ -76,7 +83,7 @@ public class BossTests
     public void TheThirtyKillBossStartsOnce()
     {
         Arena();
-        Kills.score = 29;
+        Score(29);
         Kill();
         Frames(1);
         Assert.Equal(31, Kills.scoreValue);
@@ -91,9 +98,7 @@ public class BossTests
         foreach (var (score, boss) in new[] { (29, "BossOne"), (59, "BossTwo") })
         {
             Arena();
-            Kills.score = score;
-            // Past 30, boss one has come already.
-            Kills.levelOneSwitch = score > 30;
+            Score(score);
             var enemies = new[] { Enemy(0, 0, 1.3f, 0), Enemy(0, 0, 1.3f, 0) };
             Until(() => enemies[0] == null && enemies[1] == null && Kills.score == score + 2, 600);
             Frames(1);
@@ -108,8 +113,7 @@ public class BossTests
     public void AtSixtyKillsBossTwoAppearsAndFightsTheSameWay()
     {
         Arena();
-        Kills.score = 59;
-        Kills.levelOneSwitch = true;
+        Score(59);
         Kill();
         Frames(1);
         Assert.True(Shown("AscendTwoText") && Shown("BossTwo"));
@@ -138,9 +142,7 @@ public class BossTests
         foreach (var (score, name, arena) in new[] { (29, "BossOne", "BackUpArena"), (59, "BossTwo", "BackUpArenaTwo") })
         {
             Arena();
-            Kills.score = score;
-            // Past 30, boss one has come already.
-            Kills.levelOneSwitch = score > 30;
+            Score(score);
             Kill();
             Until(() => Shown(arena));
             var boss = Find(name).transform;
@@ -167,7 +169,7 @@ public class BossTests
     public void BossOnesSwitchMovesThePlayerToTheBackupArenaAndTheTeleporterToItsPoint()
     {
         Arena();
-        Kills.score = 29;
+        Score(29);
         Kill();
         Seconds(4.9f);
         Assert.False(Shown("BossOneSwitch"));
@@ -195,8 +197,7 @@ public class BossTests
     public void BossTwosSwitchWaitsFiveSecondsAndTurnsOnTheSpawners()
     {
         Arena();
-        Kills.score = 59;
-        Kills.levelOneSwitch = true;
+        Score(59);
         Kill();
         Seconds(5.1f);
         Assert.True(Shown("BossTwoSwitch"));
