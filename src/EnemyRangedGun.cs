@@ -24,8 +24,8 @@ public class EnemyRangedGun : MonoBehaviour
 
     void Update()
     {
-        Quaternion rotation1 = Quaternion.LookRotation(target.position - transform.position);
-        Vector3 rotation = Quaternion.Lerp(partToRotate.rotation, rotation1, Time.deltaTime * rotationSpeed).eulerAngles;
+        Quaternion lookRotation = Quaternion.LookRotation(target.position - transform.position);
+        Vector3 rotation = Quaternion.Lerp(partToRotate.rotation, lookRotation, Time.deltaTime * rotationSpeed).eulerAngles;
         // Only the yaw is kept, so the part turns flat and never tilts toward a higher or lower
         // player.
         partToRotate.rotation = Quaternion.Euler(0f, rotation.y, 0f);
