@@ -7,10 +7,10 @@ public class PlayerMove : MonoBehaviour
     /// These are double-tap windows in seconds, one per direction key, and they count down each
     /// frame.
     /// </summary>
-    private float buttonCooler = 0.2f;
-    private float buttonCoolerR = 0.2f;
-    private float buttonCoolerL = 0.2f;
-    private float buttonCoolerS = 0.2f;
+    private float buttonCooler = doublePressTime;
+    private float buttonCoolerR = doublePressTime;
+    private float buttonCoolerL = doublePressTime;
+    private float buttonCoolerS = doublePressTime;
 
 
     int buttonCount;
