@@ -81,8 +81,7 @@ public class BossTwoAIThink : MonoBehaviour
 
         if (Vector3.Distance(transform.position, player.position) > viewDist)
         {
-            Vector3 pos = player.transform.position;
-            navMeshAgent.SetDestination(pos);
+            navMeshAgent.SetDestination(player.transform.position);
             navMeshAgent.isStopped = false;
             
         }

@@ -74,8 +74,7 @@ public class EnemyBossAI : MonoBehaviour
         if (Vector3.Distance(transform.position, player.position) > viewDist)
         {
             //where the player is
-            Vector3 dest = player.transform.position;
-            navMeshAgent.SetDestination(dest);
+            navMeshAgent.SetDestination(player.transform.position);
             navMeshAgent.isStopped = false;
         }
         //if inside the attackDist

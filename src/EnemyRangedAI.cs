@@ -39,8 +39,7 @@ public class EnemyRangedAI : MonoBehaviour
         // Later checks override earlier ones within one frame.
         if (Vector3.Distance(transform.position, player.position) > viewDist)
         {
-            Vector3 destination = player.gameObject.transform.position;
-            navMeshAgent.SetDestination(destination);
+            navMeshAgent.SetDestination(player.gameObject.transform.position);
             navMeshAgent.isStopped = false;
         }
 

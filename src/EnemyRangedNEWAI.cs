@@ -45,8 +45,7 @@ public class EnemyRangedNEWAI : MonoBehaviour
 
         if (Vector3.Distance(transform.position, player.position) > viewDist)
         {
-            Vector3 pos = player.transform.position;
-            navMeshAgent.SetDestination(pos);
+            navMeshAgent.SetDestination(player.transform.position);
             navMeshAgent.isStopped = false;
             
         }
