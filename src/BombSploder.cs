@@ -21,7 +21,7 @@ public class BombSploder : MonoBehaviour
         countdown -= Time.deltaTime;
         // Moves force units per second along its own forward axis. With the defaults it travels
         // about 40 units before exploding.
-        transform.position += transform.forward * force * (Time.deltaTime);
+        transform.position += transform.forward * force * Time.deltaTime;
 
         if (countdown <= 0f && !boom)  
         {

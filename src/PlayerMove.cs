@@ -550,16 +550,14 @@ public class PlayerMove : MonoBehaviour
 
     void Lean(float tilt)
     {
-        {
-            var currentEulerAngles = transform.localRotation.eulerAngles;
-            // Only the roll is replaced; pitch and yaw are kept.
-            currentEulerAngles.z = tilt;
-            var targetRotation = Quaternion.Euler(currentEulerAngles);
+        var currentEulerAngles = transform.localRotation.eulerAngles;
+        // Only the roll is replaced; pitch and yaw are kept.
+        currentEulerAngles.z = tilt;
+        var targetRotation = Quaternion.Euler(currentEulerAngles);
 
-            var rotationThisFrame = tiltSpeed * Time.deltaTime;
+        var rotationThisFrame = tiltSpeed * Time.deltaTime;
 
-            transform.localRotation = Quaternion.RotateTowards(transform.localRotation, targetRotation, rotationThisFrame);
-        }
+        transform.localRotation = Quaternion.RotateTowards(transform.localRotation, targetRotation, rotationThisFrame);
     }
 
     private void OnControllerColliderHit(ControllerColliderHit hit)

@@ -20,7 +20,7 @@ public class QuitGameFunction : MonoBehaviour
     {
         // Shown rounded, so 4.6 seconds displays as 5.
         curTime -= 1 * Time.deltaTime;
-        scoreCounter.text = curTime.ToString("0"); ;
+        scoreCounter.text = curTime.ToString("0");
         if (curTime <= 0)
         {
             curTime = 0;
